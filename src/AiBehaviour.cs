@@ -225,7 +225,7 @@ public class AiBehaviour : SeaCreatureHandler
     public void JellyFishMovement()
     {
         mv_movePosition = new Vector3(Random.Range(transform.position.x - 2, transform.position.x + 2), Random.Range(transform.position.y - 2, transform.position.y + 2), Random.Range(transform.position.z - 2, transform.position.z + 2));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed*2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement"));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed*2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement", "oncompletetarget", gameObject));
 
         Quaternion rotation = Quaternion.LookRotation(mv_movePosition - transform.parent.position);
         Vector3 angle = Vector3.zero;
@@ -257,7 +257,7 @@ public class AiBehaviour : SeaCreatureHandler
         // The new z comes from the previous target, not the current position: a previous z of 4
         // gives -12.
         mv_movePosition = new Vector3(Random.Range(transform.position.x - 3, transform.position.x + 3), Random.Range(transform.position.y - 3, transform.position.y + 3), mv_movePosition.z*-3);
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed*2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement"));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed*2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement", "oncompletetarget", gameObject));
 
         Quaternion rotation = Quaternion.LookRotation(mv_movePosition - transform.parent.position);
         Vector3 angle = Vector3.zero;
@@ -293,7 +293,7 @@ public class AiBehaviour : SeaCreatureHandler
         anim_control.SetBool("Alert", false);
 
         mv_movePosition = new Vector3(Random.Range(transform.parent.position.x - 10, transform.parent.position.x + 10), Random.Range(transform.parent.position.y - 10, transform.position.y + 10), Random.Range(transform.parent.position.z - 10, transform.parent.position.z + 10));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed/1.5f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement", "orienttopath", true));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed/1.5f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement", "oncompletetarget", gameObject, "orienttopath", true));
     }
 
     public void TurnAwaySquid()
@@ -312,7 +312,7 @@ public class AiBehaviour : SeaCreatureHandler
         anim_control.SetBool("Alert", false);
 
         mv_movePosition = new Vector3(Random.Range(transform.position.x - 20, transform.position.x + 20), Random.Range(transform.position.y - 20, transform.position.y + 20), Random.Range(transform.position.z - 20, transform.position.z + 20));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "StingrayMovement", "orienttopath", true));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "StingrayMovement", "oncompletetarget", gameObject, "orienttopath", true));
     }
 
     public void TurnAwayStingray()
@@ -342,7 +342,7 @@ public class AiBehaviour : SeaCreatureHandler
         mb_TurnAwayFromPlayer = false;
 
         mv_movePosition = new Vector3(Random.Range(transform.parent.position.x - 5, transform.parent.position.x + 5), Random.Range(transform.parent.position.y - 5, transform.parent.position.y + 5), Random.Range(transform.parent.position.z - 5, transform.parent.position.z + 5));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "BlowFishMovement", "orienttopath", true));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "BlowFishMovement", "oncompletetarget", gameObject, "orienttopath", true));
     }
 
     public void TurnAwayBlowFish()
@@ -360,7 +360,7 @@ public class AiBehaviour : SeaCreatureHandler
         mb_TurnAwayFromPlayer = false;
 
         mv_movePosition = new Vector3(Random.Range(transform.parent.position.x - 20, transform.parent.position.x + 20), Random.Range(transform.parent.position.y - 20, transform.parent.position.y + 20), Random.Range(transform.parent.position.z - 20, transform.parent.position.z + 20));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed/2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "DolphinMovement", "orienttopath", true));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed/2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "DolphinMovement", "oncompletetarget", gameObject, "orienttopath", true));
     }
 
     public void TurnAwayDolphin()
@@ -378,7 +378,7 @@ public class AiBehaviour : SeaCreatureHandler
         mb_TurnAwayFromPlayer = false;
 
         mv_movePosition = new Vector3(Random.Range(transform.position.x-50, transform.position.x+50), Random.Range(transform.position.y-50, transform.position.y+50), Random.Range(transform.position.z-50, transform.position.z+50));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed/1.25f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "WhaleMovement", "orienttopath", true));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed/1.25f, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "WhaleMovement", "oncompletetarget", gameObject, "orienttopath", true));
     }
 
     public void TurnAwayWhale()
@@ -393,7 +393,7 @@ public class AiBehaviour : SeaCreatureHandler
         mb_TurnAwayFromPlayer = false;
 
         mv_movePosition = new Vector3(Random.Range(transform.position.x - 20, transform.position.x + 20), Random.Range(transform.position.y - 20, transform.position.y + 20), Random.Range(transform.position.z - 20, transform.position.z + 20));
-        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "MackerelMovement", "orienttopath", true));
+        iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "MackerelMovement", "oncompletetarget", gameObject, "orienttopath", true));
     }
 
     public void TurnAwayMackerel()
@@ -401,6 +401,26 @@ public class AiBehaviour : SeaCreatureHandler
         if (transform.parent.GetComponent<iTween>())
             Destroy(transform.parent.GetComponent<iTween>());
         _callCoroutine = StartCoroutine(DelayFrontObstacle(2f));
+    }
+
+    /// <summary>
+    /// The reaction to the player shark: a stingray turns on it, every other kind flees.
+    /// </summary>
+    public void DetectPlayerShark()
+    {
+        if (enum_FishType == e_TYPES_OF_FISH.Stingray)
+            StingrayAttack(mt_player);
+        else
+            EscapePredator(mt_player);
+    }
+
+    /// <summary>
+    /// Ends the reaction and restarts this kind's wander routine.
+    /// </summary>
+    public void BackToIdle()
+    {
+        mb_TurnAwayFromPlayer = false;
+        InitialSetup();
     }
 
     /// <summary>

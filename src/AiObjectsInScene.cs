@@ -87,6 +87,24 @@ public class AiObjectsInScene : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// SharkHandler sends this when it eats a member. The member leaves at the end of that frame,
+    /// so the group counts its children on the next one and goes once none is left.
+    /// </summary>
+    public void CheckIfEmpty()
+    {
+        StartCoroutine(RemoveIfEmpty());
+    }
+
+    IEnumerator RemoveIfEmpty()
+    {
+        yield return null;
+        if (transform.childCount == 0)
+        {
+            Destroy(gameObject);
+        }
+    }
+
     IEnumerator EnableScriptCall(float _delay)
     {
         yield return new WaitForSeconds(_delay);

@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class ChildTriggerDetection : MonoBehaviour {
 
-	private AiBehaviourScript_m mscript_aiBehaviour;
+	private AiBehaviour mscript_aiBehaviour;
 	private SquidBehaviour mscript_squidBehaviour;
 	private BlowFIshBehaviour mscript_blowFishBehaviour;
 	private MackerelBehaviour mscript_mackerelBehaviour;
@@ -27,7 +27,7 @@ public class ChildTriggerDetection : MonoBehaviour {
 		if (transform.parent.gameObject.tag != "ScubaDiver") {
 
 			//fetching the local ai script
-			mscript_aiBehaviour = gameObject.GetComponentInParent<AiBehaviourScript_m> ();
+			mscript_aiBehaviour = gameObject.GetComponentInParent<AiBehaviour> ();
 
 			//checking for specific fishes
 			if (mscript_aiBehaviour.enum_FishType == e_TYPES_OF_FISH.E_SQUID) {
@@ -48,6 +48,7 @@ public class ChildTriggerDetection : MonoBehaviour {
 
 			if (_enterTrig.gameObject.tag == "Player") {
 
+				mscript_sharkHandler = SharkHandler.staticscript_sharkHdlr;
 				if (mscript_aiBehaviour != null) {
 					switch (mscript_aiBehaviour.enum_FishType) {
 					//when player enters in trigger area detect player shark
@@ -135,13 +136,13 @@ public class ChildTriggerDetection : MonoBehaviour {
 			switch (mscript_aiBehaviour.enum_FishType) {
 
 			case e_TYPES_OF_FISH.E_BARRACUDA:
-				mscript_aiBehaviour.NormalStateCall ();
+				mscript_aiBehaviour.BackToIdle ();
 				break;
 			case e_TYPES_OF_FISH.E_LEOPARD_SHARK:
-				mscript_aiBehaviour.NormalStateCall ();
+				mscript_aiBehaviour.BackToIdle ();
 				break;
 			case e_TYPES_OF_FISH.E_TORPEDO_RAY:
-				mscript_aiBehaviour.NormalStateCall ();
+				mscript_aiBehaviour.BackToIdle ();
 				break;
 			}
 		}

@@ -6,7 +6,7 @@ public class SquidBehaviour : MonoBehaviour {
 
     public UnityEngine.UI.Image mImg_blind;
 
-    public AiBehaviourScript_m mscript_fishReaction;
+    public AiBehaviour mscript_fishReaction;
     private Transform mt_player;
     private bool mb_alert = false;
 
@@ -23,7 +23,7 @@ public class SquidBehaviour : MonoBehaviour {
     // Use this for initialization
     void Start () {
         print("Squid enter player");
-        mscript_fishReaction = this.gameObject.GetComponent<AiBehaviourScript_m>();
+        mscript_fishReaction = this.gameObject.GetComponent<AiBehaviour>();
 	}
 
     public void SquirtInk() {

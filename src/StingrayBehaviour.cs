@@ -4,12 +4,12 @@ public class StingrayBehaviour : MonoBehaviour {
 
     public Animator anim_control;
 
-    public AiBehaviourScript_m mscript_aiBehavior;
+    public AiBehaviour mscript_aiBehavior;
     private Transform mt_player;
     private bool mb_alert = false;
 
     void Start() {
-        mscript_aiBehavior = this.gameObject.GetComponent<AiBehaviourScript_m>();
+        mscript_aiBehavior = this.gameObject.GetComponent<AiBehaviour>();
     }
 
     /// <summary>
