@@ -213,8 +213,9 @@ public class AiBehaviour : SeaCreatureHandler
 
     public void TurnAwayFish()           
     {
-        if (transform.parent.GetComponent<iTween>())
-            Destroy(transform.parent.GetComponent<iTween>());
+        // A small fish moves itself, so its own path is the one dropped.
+        if (GetComponent<iTween>())
+            Destroy(GetComponent<iTween>());
         // Wandering resumes after 2 s.
         _callCoroutine = StartCoroutine(DelayFrontObstacle(2f));
     }

@@ -7,30 +7,13 @@ public enum ReachedPage { Menu, InGame, LevelComplete, LevelFail }
 
 public enum RewardType { Coins, Unlock, R1, R2, R3, vcoins }
 
-public class AdsManager : MonoBehaviour
+public class AdsManager : ServiceStandIn<AdsManager>
 {
 	/// <summary>A store product; index 0-6 coin packs, 7 levels, 8 sharks, 9 levels and sharks.</summary>
 	public class Product
 	{
 		public string id;
 		public Product(string _id) { id = _id; }
-	}
-
-	private static AdsManager mInstance = null;
-
-	public static AdsManager Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				GameObject go = new GameObject();
-				go.name = "AdsManager";
-				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<AdsManager>();
-			}
-			return mInstance;
-		}
 	}
 
 	public float levelCompleteAdDelay = 1f;

@@ -1,25 +1,8 @@
 // Stand-in for the native share library: no share sheet opens; the url and text asked for are kept in public fields and logged.
 using UnityEngine;
 
-public class CaltaVoLibHandler : MonoBehaviour
+public class CaltaVoLibHandler : ServiceStandIn<CaltaVoLibHandler>
 {
-	private static CaltaVoLibHandler mInstance = null;
-
-	public static CaltaVoLibHandler Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				GameObject go = new GameObject();
-				go.name = "CaltaVoLibHandler";
-				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<CaltaVoLibHandler>();
-			}
-			return mInstance;
-		}
-	}
-
 	// What was asked of the stand-in.
 	public int sharesRequested;
 	public string lastShareUrl;

@@ -1,25 +1,8 @@
 // Stand-in for the Facebook share plug-in: nothing is posted; each share request is counted in a public field and logged.
 using UnityEngine;
 
-public class FacebookHandler : MonoBehaviour
+public class FacebookHandler : ServiceStandIn<FacebookHandler>
 {
-	private static FacebookHandler mInstance = null;
-
-	public static FacebookHandler Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				GameObject go = new GameObject();
-				go.name = "FacebookHandler";
-				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<FacebookHandler>();
-			}
-			return mInstance;
-		}
-	}
-
 	// What was asked of the stand-in.
 	public int sharesRequested;
 

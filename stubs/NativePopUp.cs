@@ -2,24 +2,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class NativePopUp : MonoBehaviour
+public class NativePopUp : ServiceStandIn<NativePopUp>
 {
-	private static NativePopUp mInstance = null;
-
-	public static NativePopUp myScript
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				GameObject go = new GameObject();
-				go.name = "NativePopUp";
-				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<NativePopUp>();
-			}
-			return mInstance;
-		}
-	}
+	public static NativePopUp myScript { get { return Instance; } }
 
 	// What was asked of the stand-in: the name of each dialog shown, in order.
 	public List<string> dialogsShown = new List<string>();

@@ -4,25 +4,8 @@ using System.Collections.Generic;
 
 public enum SignInEvent { None }
 
-public class PlayGameServicesHandler : MonoBehaviour
+public class PlayGameServicesHandler : ServiceStandIn<PlayGameServicesHandler>
 {
-	private static PlayGameServicesHandler mInstance = null;
-
-	public static PlayGameServicesHandler Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				GameObject go = new GameObject();
-				go.name = "PlayGameServicesHandler";
-				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<PlayGameServicesHandler>();
-			}
-			return mInstance;
-		}
-	}
-
 	// What was asked of the stand-in.
 	public bool signedIn;
 	public int achievementsShown;

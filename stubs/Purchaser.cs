@@ -2,25 +2,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class Purchaser : MonoBehaviour
+public class Purchaser : ServiceStandIn<Purchaser>
 {
-	private static Purchaser mInstance = null;
-
-	public static Purchaser Instance
-	{
-		get
-		{
-			if (mInstance == null)
-			{
-				GameObject go = new GameObject();
-				go.name = "Purchaser";
-				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<Purchaser>();
-			}
-			return mInstance;
-		}
-	}
-
 	/// <summary>Never set by the stand-in; only a test's own call may switch it on.</summary>
 	public bool approvePurchases = false;
 
