@@ -250,23 +250,19 @@ namespace UnityEngine
         internal bool done;
         internal int resumeFrame;
         internal double resumeTime;
-        internal Coroutine waitFor;
 
         internal bool Ready
         {
-            get { return waitFor != null ? waitFor.done : Scene.frame >= resumeFrame && Time.s_time >= resumeTime - 1e-4; }
+            get { return Scene.frame >= resumeFrame && Time.s_time >= resumeTime - 1e-4; }
         }
 
         internal void Step()
         {
-            waitFor = null;
             if (!routine.MoveNext()) { done = true; Scene.coroutines.Remove(this); return; }
             object current = routine.Current;
             resumeFrame = Scene.frame + 1;
             resumeTime = 0;
             if (current is WaitForSeconds w) resumeTime = Time.s_time + w.seconds;
-            else if (current is Coroutine c) waitFor = c;
-            else if (current is IEnumerator nested) waitFor = owner.StartCoroutine(nested);
         }
     }
 

@@ -57,7 +57,6 @@ namespace UnityEngine
             if (dir.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(dir);
         }
 
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         public Vector3 TransformPoint(Vector3 point) { return position + rotation * Vector3.Scale(lossyScale, point); }
