@@ -54,7 +54,7 @@ static class Program
         {
             var fish = Make("Sardine " + i, "Fish", school.transform);
             fish.transform.position = new Vector3(i % 2 == 0 ? 0.3f : -0.3f, 0, 4 + 3 * i);
-            fish.AddComponent<AiBehaviour>().enum_FishType = e_TYPES_OF_FISH.SARDINE;
+            fish.AddComponent<Behaviour_AiFish>().enum_FishType = e_TYPES_OF_FISH.SARDINE;
             var body = fish.AddComponent<SphereCollider>();
             body.isTrigger = true;
             body.radius = 0.5f;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The level-select scene's page handler: the shop pop-up's close and more-games buttons.
+/// The level-select scene's page handler: the shop pop-up's open, close and more-games buttons.
 /// </summary>
 public class LevelSelectionHandler : MonoBehaviour {
 
@@ -20,6 +20,9 @@ public class LevelSelectionHandler : MonoBehaviour {
 		Debug.Log("LevelSelectionHandler button: " + _btnName);
 		switch (_btnName)
 		{
+		case "Shop":
+			StartCoroutine(_ShopPopUp.OnEntryAnimation(eMENU_STATE.eSHOP_MENU_STATE));
+			break;
 		case "Back":
 			StartCoroutine(_ShopPopUp.OnExitAnimation());
 			break;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The menu scene's page handler: the shop pop-up's close and more-games buttons, and the sign-in button.
+/// The menu scene's page handler: the shop pop-up's open, close and more-games buttons, and the sign-in button.
 /// </summary>
 public class MenuPageHandler : MonoBehaviour {
 
@@ -22,6 +22,9 @@ public class MenuPageHandler : MonoBehaviour {
 		Debug.Log("MenuPageHandler button: " + _btnName);
 		switch (_btnName)
 		{
+		case "Shop":
+			StartCoroutine(_ShopPopUp.OnEntryAnimation(eMENU_STATE.eSHOP_MENU_STATE));
+			break;
 		case "Back":
 			StartCoroutine(_ShopPopUp.OnExitAnimation());
 			break;

@@ -83,9 +83,9 @@ public class SharkHandler : MonoBehaviour {
 
 			Instantiate (prefab_blood, hitObj.transform.position, Quaternion.identity);
 
-            // Only a small fish without AiBehaviour can switch the kill cam on.
+            // Only a small fish without Behaviour_AiFish can switch the kill cam on.
             // mi_smallFishCount is reset only in Start, so this can happen at most once per shark.
-            if(!mb_killCamOn && !hitObj.GetComponent<AiBehaviour>() && mi_smallFishCount == 0)
+            if(!mb_killCamOn && !hitObj.GetComponent<Behaviour_AiFish>() && mi_smallFishCount == 0)
             {
                 mi_smallFishCount++;
                 mb_killCamOn = true;
@@ -110,7 +110,7 @@ public class SharkHandler : MonoBehaviour {
 
         else if(hitObj.tag == "MediumFish")
         {
-            if (CheckFishEatable(hitObj.GetComponent<AiBehaviour>().enum_FishType) != 1)
+            if (CheckFishEatable(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType) != 1)
             {
                 Debug.Log("Cant Eat");
                 return;
@@ -119,10 +119,10 @@ public class SharkHandler : MonoBehaviour {
             Instantiate(prefab_blood, hitObj.transform.position, Quaternion.identity);
 
             //CAMERA EFFECT
-            if (!mb_killCamOn  && !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.STINK_FISH)  && 
-                !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.BENGALINI) &&
-                !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.OCTOPUS) && 
-                !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.BONEFISH))
+            if (!mb_killCamOn  && !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.STINK_FISH)  && 
+                !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.BENGALINI) &&
+                !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.OCTOPUS) && 
+                !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.BONEFISH))
             {
                 mb_killCamOn = true;
             }
@@ -134,7 +134,7 @@ public class SharkHandler : MonoBehaviour {
         }
         else if (hitObj.tag == "LargeFish")
         {
-            if (CheckFishEatable(hitObj.GetComponent<AiBehaviour>().enum_FishType) != 1)
+            if (CheckFishEatable(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType) != 1)
             {
                 Debug.Log("Cant Eat");
                 return;
@@ -143,10 +143,10 @@ public class SharkHandler : MonoBehaviour {
             Instantiate(prefab_blood, hitObj.transform.position, Quaternion.identity);
 
             //CAMERA EFFECT
-            if (!mb_killCamOn && !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.STINK_FISH) &&
-                !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.BENGALINI) &&
-                !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.OCTOPUS) &&
-                !(hitObj.GetComponent<AiBehaviour>().enum_FishType == e_TYPES_OF_FISH.BONEFISH))
+            if (!mb_killCamOn && !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.STINK_FISH) &&
+                !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.BENGALINI) &&
+                !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.OCTOPUS) &&
+                !(hitObj.GetComponent<Behaviour_AiFish>().enum_FishType == e_TYPES_OF_FISH.BONEFISH))
             {
                 mb_killCamOn = true;
             }
@@ -186,7 +186,7 @@ public class SharkHandler : MonoBehaviour {
 		{
 			Debug.Log("Mine Collider Detected");
 		} 
-		else if(_enterCol.gameObject.layer == _layer.value)
+		else if(((1 << _enterCol.gameObject.layer) & _layer.value) != 0)
 		{
 			particle_dustImpact.Play ();
 		}
@@ -244,8 +244,8 @@ public class SharkHandler : MonoBehaviour {
 		{
             // GetComponentInParent checks the object itself before its parents, so the fish data
             // may sit on either. Medium and large fish must carry it on the tagged object.
-            enumFishType = _hitObj.GetComponentInParent<AiBehaviour>().enum_FishType;
-            isTreasure = _hitObj.GetComponentInParent<AiBehaviour>().isTreasureSpecies;
+            enumFishType = _hitObj.GetComponentInParent<Behaviour_AiFish>().enum_FishType;
+            isTreasure = _hitObj.GetComponentInParent<Behaviour_AiFish>().isTreasureSpecies;
             heathRegainValue.TryGetValue(enumFishType, out healthGain);
 
             GameManager.Instance.OnEatingFishes(enumFishType);
@@ -256,8 +256,8 @@ public class SharkHandler : MonoBehaviour {
         }
         else if(_hitObj.tag == "MediumFish" || _hitObj.tag == "LargeFish")
         {
-            enumFishType = _hitObj.GetComponent<AiBehaviour>().enum_FishType;
-            isTreasure = _hitObj.GetComponent<AiBehaviour>().isTreasureSpecies;
+            enumFishType = _hitObj.GetComponent<Behaviour_AiFish>().enum_FishType;
+            isTreasure = _hitObj.GetComponent<Behaviour_AiFish>().isTreasureSpecies;
             heathRegainValue.TryGetValue(enumFishType, out healthGain);
 
             GameManager.Instance.OnEatingFishes(enumFishType);

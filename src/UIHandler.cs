@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using DG.Tweening;
 
 /// <summary>
-/// The game scene's page handler: the shop pop-up's close and more-games buttons, and the blood
+/// The game scene's page handler: the shop pop-up's open, close and more-games buttons, and the blood
 /// flash when the shark is hit.
 /// </summary>
 public class UIHandler : MonoBehaviour {
@@ -24,6 +24,9 @@ public class UIHandler : MonoBehaviour {
 		Debug.Log("UIHandler button: " + _btnName);
 		switch (_btnName)
 		{
+		case "Shop":
+			StartCoroutine(_ShopPopUp.OnEntryAnimation(eGAME_STATE.ePAUSE_STATE));
+			break;
 		case "Back":
 			StartCoroutine(_ShopPopUp.OnExitAnimation());
 			break;

@@ -26,10 +26,11 @@ public class SharkTests : SceneTest
         PlayerController.Instance.mf_health = 900f;
         var school = Make("School");
         var first = Prey("Fish", school, Vector3.zero);
-        var ai = first.AddComponent<AiBehaviour>();
-        ai.enum_FishType = F.SARDINE;
-        ai.isTreasureSpecies = true;
-        Prey("Fish", school, new Vector3(0, 0, 10)).AddComponent<AiBehaviour>().enum_FishType = F.SARDINE;
+        first.AddComponent<AiBehaviour>().enum_FishType = F.SmallFish; // it wanders, and is food too
+        var food = first.AddComponent<Behaviour_AiFish>();
+        food.enum_FishType = F.SARDINE;
+        food.isTreasureSpecies = true;
+        Prey("Fish", school, new Vector3(0, 0, 10)).AddComponent<Behaviour_AiFish>().enum_FishType = F.SARDINE;
         school.AddComponent<AiObjectsInScene>();
         Activate(school);
 
@@ -56,7 +57,7 @@ public class SharkTests : SceneTest
         var holder = Make("Crabs");
         var crab = Prey("Fish", holder, Vector3.zero);
         crab.name = "SMALL CRAB";
-        crab.AddComponent<AiBehaviour>().enum_FishType = F.BG_FISH;
+        crab.AddComponent<Behaviour_AiFish>().enum_FishType = F.BG_FISH;
         MapHandler.Instance.mg_mapObjects.Add(holder);
         Activate(holder);
 
@@ -75,7 +76,7 @@ public class SharkTests : SceneTest
     {
         var h = MakeShark(shark);
         var body = Make("Body");
-        var ai = Prey(tag, body, Vector3.zero).AddComponent<AiBehaviour>();
+        var ai = Prey(tag, body, Vector3.zero).AddComponent<Behaviour_AiFish>();
         ai.enum_FishType = type;
         ai.isTreasureSpecies = true;
         MapHandler.Instance.mg_mapObjects.Add(body);
@@ -169,7 +170,7 @@ public class SharkTests : SceneTest
     {
         StaticVariables.mGameState = state;
         var h = MakeShark();
-        h._layer = 8; // compared with the layer index itself, not used as a mask
+        h._layer = 1 << 8; // the ground's layer, as the inspector stores the mask
         Sphere(h.gameObject, 0.5f, false); // the body that bumps
         var thing = Make("Thing", tag);
         thing.layer = layer;

@@ -67,7 +67,8 @@ public class ShopAndServicesTests : SceneTest
         Assert.Equal(new[] { "Watch Video", "Rs 10", "Buy" }, System.Array.ConvertAll(cost, c => c.text));
         Assert.Equal(new[] { true, false, true, true, false }, new[] { levels.activeSelf, sharks.activeSelf, both.activeSelf, next.activeSelf, prev.activeSelf });
 
-        StaticVariables.mMenuState = eMENU_STATE.eSHOP_MENU_STATE;
+        MenuPageHandler.Instance.OnButtonClick("Shop");
+        EngineHost.RunSeconds(0.1f);
         shop.onNextClick();
         EngineHost.RunSeconds(0.6f);
         Assert.Equal(-185f, PanelX(panel), 3);
