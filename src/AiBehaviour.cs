@@ -108,7 +108,7 @@ public class AiBehaviour : SeaCreatureHandler
         {
             RaycastHit hit;
 
-            if (Physics.Raycast(transform.position, transform.forward, out hit, mf_rayCastLength))
+            if (Physics.Raycast(transform.position, transform.forward, out hit, mf_rayCastLength, _layerMask.value))
             {
                 if (mb_turnAround == false)
                 {
@@ -144,7 +144,7 @@ public class AiBehaviour : SeaCreatureHandler
         }
         else if (mb_AttackPlayer)
         {
-            Quaternion rotation = Quaternion.LookRotation(transform.parent.position - mt_player.position);
+            Quaternion rotation = Quaternion.LookRotation(mt_player.position - transform.parent.position);
 
             if (enum_FishType == e_TYPES_OF_FISH.Mackerel)
             {
@@ -229,18 +229,18 @@ public class AiBehaviour : SeaCreatureHandler
         iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed*2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement", "oncompletetarget", gameObject));
 
         Quaternion rotation = Quaternion.LookRotation(mv_movePosition - transform.parent.position);
-        Vector3 angle = Vector3.zero;
+        Vector3 angle = rotation.eulerAngles;
 
-        if (rotation.x > -80)
+        if (Mathf.DeltaAngle(0f, angle.x) > -80)
         {
-            rotation = Quaternion.Euler(-80f, rotation.y, rotation.z);
+            rotation = Quaternion.Euler(-80f, angle.y, angle.z);
             angle = rotation.eulerAngles;
             iTween.RotateTo(gameObject.transform.parent.gameObject, iTween.Hash("rotation", angle, "time",5f));
 
         }
-        else if (rotation.x < -110)
+        else if (Mathf.DeltaAngle(0f, angle.x) < -110)
         {
-            rotation = Quaternion.Euler(-110f, rotation.y, rotation.z);
+            rotation = Quaternion.Euler(-110f, angle.y, angle.z);
             angle = rotation.eulerAngles;
             iTween.RotateTo(gameObject.transform.parent.gameObject, iTween.Hash("rotation", angle, "time",5f));
         }
@@ -261,17 +261,17 @@ public class AiBehaviour : SeaCreatureHandler
         iTween.MoveTo(gameObject.transform.parent.gameObject, iTween.Hash("position", mv_movePosition, "time", mf_swimSpeed*2, "easetype", iTween.EaseType.easeInOutSine, "oncomplete", "JellyFishMovement", "oncompletetarget", gameObject));
 
         Quaternion rotation = Quaternion.LookRotation(mv_movePosition - transform.parent.position);
-        Vector3 angle = Vector3.zero;
+        Vector3 angle = rotation.eulerAngles;
 
-        if (rotation.x > -80)
+        if (Mathf.DeltaAngle(0f, angle.x) > -80)
         {
-            rotation = Quaternion.Euler(-80f, rotation.y, rotation.z);
+            rotation = Quaternion.Euler(-80f, angle.y, angle.z);
             transform.parent.DORotateQuaternion(rotation, 5);
 
         }
-        else if (rotation.x < -110)
+        else if (Mathf.DeltaAngle(0f, angle.x) < -110)
         {
-            rotation = Quaternion.Euler(-110f, rotation.y, rotation.z);
+            rotation = Quaternion.Euler(-110f, angle.y, angle.z);
             transform.parent.DORotateQuaternion(rotation, 5);
         }
     }

@@ -56,10 +56,9 @@ public class SharkAnimationController : MonoBehaviour {
     // Swim Animations Controls for side scroller.
     private void SideScrollerGamePlay() {
         
-        // Only positive input counts, so negative turn input alone leaves the swim animation
-        // stopped.
+        // Forward input or a turn either way plays the swim animation.
         if (SharkSideScrollerControls.staticscript_sharkSideScroller.forwardInput > 0 || 
-             SharkSideScrollerControls.staticscript_sharkSideScroller.turnInput > 0 )
+             SharkSideScrollerControls.staticscript_sharkSideScroller.turnInput != 0 )
         {
             anim_shark.SetFloat("SwimAnimSpeed", 1f);
         }

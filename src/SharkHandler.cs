@@ -46,9 +46,9 @@ public class SharkHandler : MonoBehaviour {
 
     void OnDisable()
     {
-        // Any instance that disables clears the shared reference, so statics see null until
+        // Only the registered instance clears the shared reference, so statics see null until
         // another instance enables.
-        if (staticscript_sharkHdlr != null)
+        if (staticscript_sharkHdlr == this)
         {
             staticscript_sharkHdlr = null; //available for Statics
         }

@@ -20,7 +20,7 @@ public class SharkSideScrollerControls : MonoBehaviour {
 
 	void OnDisable()
 	{
-		if (staticscript_sharkSideScroller != null)
+		if (staticscript_sharkSideScroller == this)
 		{
 			staticscript_sharkSideScroller = null; //available for Statics
 		}

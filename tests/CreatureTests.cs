@@ -106,6 +106,7 @@ public class CreatureTests : SceneTest
         Player(new Vector3(0, 0, -60));
         var ai = Creature(kind, Vector3.zero, 10f);
         ai.mf_rayCastLength = 5f;
+        ai._layerMask = 1; // the rock's layer
         if (kind == F.SmallFish)
             ai.gameObject.AddComponent<FishCollisionCheck>()._layerMask = 1;
         var fish = kind == F.SmallFish ? ai.transform : ai.transform.parent;
@@ -144,6 +145,43 @@ public class CreatureTests : SceneTest
         Run(0.2f);
         Assert.False(ai.mb_TurnAwayFromPlayer);
         Assert.NotNull(fish.GetComponent<iTween>());
+    }
+
+    [Fact]
+    public void JellyfishStandsTenDegreesFromUprightLeaningWhereItDrifts()
+    {
+        Player(new Vector3(0, 0, -60));
+        var ai = Creature(F.JellyFish, Vector3.zero, 100f); // drifts of 200 s
+        ai.transform.localPosition = new Vector3(10, 0, 0); // its targets lie around +x of the bell
+        var jelly = ai.transform.parent;
+        Activate(jelly.gameObject);
+        System.Action<Vector3> leansToTarget = from =>
+        {
+            Vector3 f = jelly.forward, to = ai.mv_movePosition - from;
+            Assert.Equal(Mathf.Sin(80f * Mathf.Deg2Rad), f.y, 3);
+            Assert.True(Vector3.Dot(new Vector3(f.x, 0, f.z).normalized, new Vector3(to.x, 0, to.z).normalized) > 0.99f);
+        };
+        Run(5.1f); // the wander step's iTween turn
+        leansToTarget(Vector3.zero);
+
+        Vector3 at = jelly.position;
+        ai.TurnAway(); // the obstacle's DOTween turn
+        Run(5.1f);
+        leansToTarget(at);
+    }
+
+    [Fact]
+    public void AttackingMackerelSwimsAtThePlayer()
+    {
+        Player(Vector3.zero);
+        var ai = Creature(F.Mackerel, new Vector3(0, 0, 10));
+        ai.mb_AttackPlayer = true;
+        var fish = ai.transform.parent;
+        fish.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1)); // facing the player
+        Activate(fish.gameObject);
+        ai.TurnAway(); // its path dropped for 2 s
+        Run(1.5f);
+        Assert.InRange(fish.position.z, 5f, 6f);
     }
 
     [Fact]

@@ -139,6 +139,19 @@ public class SharkTests : SceneTest
     }
 
     [Fact]
+    public void AnotherSharkHandlerSwitchedOffLeavesTheRegisteredOneTakingHits()
+    {
+        var h = MakeShark();
+        var other = Make("Fin", parent: h.transform.parent); // a second child with the script
+        other.AddComponent<SharkHandler>();
+        Frame();
+        other.SetActive(false);
+
+        h.DamageTaken(F.X_RAY);
+        Assert.True(Anim(h).GetBool("TakeHit"));
+    }
+
+    [Fact]
     public void CameraShakesOnceAtATimeAndCanShakeAgain()
     {
         var h = MakeShark();
@@ -209,15 +222,15 @@ public class SharkTests : SceneTest
     }
 
     [Fact]
-    public void SideScrollerSwimsOnlyOnPositiveInput()
+    public void SideScrollerSwimsWhileTurningEitherWay()
     {
         var h = MakeShark();
         h.mscript_animControl.mb_sideScrollerGame = true;
         var side = h.transform.parent.gameObject.AddComponent<SharkSideScrollerControls>();
-        side.turnInput = 1f;
+        side.turnInput = -1f;
         Frame();
         Assert.Equal(1f, Anim(h).GetFloat("SwimAnimSpeed"));
-        side.turnInput = -1f;
+        side.turnInput = 0f;
         Frame();
         Assert.Equal(0f, Anim(h).GetFloat("SwimAnimSpeed"));
     }
