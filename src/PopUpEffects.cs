@@ -17,7 +17,7 @@ public class PopUpEffects : MonoBehaviour {
 		
 		for(int i = 0; i < PopUpObjects.Length; i++){
 			// Elements start at zero scale so the spring tween grows them from nothing.
-			PopUpObjects[i].transform.transform.localScale = Vector3.zero;
+			PopUpObjects[i].transform.localScale = Vector3.zero;
 		}
 		
 		if(BG_Panel){

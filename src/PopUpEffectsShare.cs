@@ -15,53 +15,31 @@ public class PopUpEffectsShare : MonoBehaviour
 			Destroy(GetComponent<iTween>());
 		}
 
-		for (int i = 0; i < this.PopUpObjects.Length; i++)
+		for (int i = 0; i < PopUpObjects.Length; i++)
 		{
-			this.PopUpObjects[i].transform.transform.localScale = Vector3.zero;
+			PopUpObjects[i].transform.localScale = Vector3.zero;
 		}
 		
 		// Hidden from the start so the close button appears only after the rest of the panel.
-		this._CloseBtn.transform.localScale = Vector3.zero;
+		_CloseBtn.transform.localScale = Vector3.zero;
 		
-		if (this.BG_Panel)
+		if (BG_Panel)
 		{
-			this.BG_Panel.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
+			BG_Panel.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
 		}
 
 		yield return new WaitForSeconds(0.1f);
 
-		if (this.BG_Panel)
+		if (BG_Panel)
 		{
-			iTween.ValueTo(this.BG_Panel, iTween.Hash(new object[]
-			{
-				"from",
-				0f,
-				"to",
-				1f,
-				"time",
-				0.5f,
-				"onupdatetarget",
-				base.gameObject,
-				"onupdate",
-				"OnPanelFade"
-			}));
+			iTween.ValueTo(BG_Panel, iTween.Hash("from",0f,"to",1f,"time",0.5f,"onupdatetarget",gameObject,"onupdate","OnPanelFade"));
 		}
 
 		yield return new WaitForSeconds(0.25f);
-		int i2 = 0;
-		while (i2 < this.PopUpObjects.Length)
+		for (int i = 0; i < PopUpObjects.Length; i++)
 		{
-			iTween.ScaleTo(this.PopUpObjects[i2], iTween.Hash(new object[]
-			{
-				"Scale",
-				Vector3.one,
-				"time",
-				0.65f,
-				"easetype",
-				iTween.EaseType.spring
-			}));
+			iTween.ScaleTo(PopUpObjects[i], iTween.Hash("Scale",Vector3.one,"time",0.65f,"easetype",iTween.EaseType.spring));
 			yield return new WaitForSeconds(0.15f);
-			i2++;
 		}
 
 		yield return new WaitForSeconds(0.1f);
@@ -77,44 +55,21 @@ public class PopUpEffectsShare : MonoBehaviour
 	
 	public IEnumerator OnExitAnimation()
 	{
-		int i = this.PopUpObjects.Length - 1;
-		while (i >= 0)
+		for (int i = PopUpObjects.Length - 1; i >= 0; i--)
 		{
-			iTween.ScaleTo(this.PopUpObjects[i], iTween.Hash(new object[]
-			{
-				"Scale",
-				Vector3.zero,
-				"time",
-				0.15f,
-				"easetype",
-				iTween.EaseType.easeInQuart
-			}));
+			iTween.ScaleTo(PopUpObjects[i], iTween.Hash("Scale",Vector3.zero,"time",0.15f,"easetype",iTween.EaseType.easeInQuart));
 			yield return new WaitForSeconds(0.05f);
-
-			i--;
 		}
 
-		if (this.BG_Panel)
+		if (BG_Panel)
 		{
-			iTween.ValueTo(this.BG_Panel, iTween.Hash(new object[]
-			{
-				"from",
-				1f,
-				"to",
-				0f,
-				"time",
-				0.5f,
-				"onupdatetarget",
-				base.gameObject,
-				"onupdate",
-				"OnPanelFade"
-			}));
+			iTween.ValueTo(BG_Panel, iTween.Hash("from",1f,"to",0f,"time",0.5f,"onupdatetarget",gameObject,"onupdate","OnPanelFade"));
 		}
 
 		yield return new WaitForSeconds(0.35f);
 
 		// The close button is not scaled down here; the next entry sets it back to zero.
-		this.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 	
 	/// <summary>
@@ -123,9 +78,9 @@ public class PopUpEffectsShare : MonoBehaviour
 	/// </summary>
 	public void OnPanelFade(float val)
 	{
-		if (this.BG_Panel)
+		if (BG_Panel)
 		{
-			this.BG_Panel.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, val);
+			BG_Panel.GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, val);
 		}
 	}
 }
