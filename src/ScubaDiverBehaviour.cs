@@ -34,8 +34,8 @@ public class ScubaDiverBehaviour : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		mg_playerShark = GameObject.FindGameObjectWithTag ("Player").gameObject;
-		mg_diverAimPoint = GameObject.FindGameObjectWithTag ("DiverAimPoint").gameObject;
+		mg_playerShark = GameObject.FindGameObjectWithTag ("Player");
+		mg_diverAimPoint = GameObject.FindGameObjectWithTag ("DiverAimPoint");
 		if (!mb_attackPlayer) {
 			SwimAwaySpeedSet ();
 		} else {
@@ -105,7 +105,7 @@ public class ScubaDiverBehaviour : MonoBehaviour {
 		// mf_swimSpeed is the tween duration in seconds, not a speed, so a larger value means a
 		// slower swim.
 		transform.DOMove (m_walkMovePos, mf_swimSpeed).SetEase (Ease.InSine).OnStart(SwimAnim).OnComplete (StillSwimAnim).SetId("SwimSquid");
-		transform.DOLookAt (m_walkMovePos, 2f, AxisConstraint.None, null).SetEase (Ease.Linear);
+		transform.DOLookAt (m_walkMovePos, 2f).SetEase (Ease.Linear);
 	}
 	
 	public void SwimAnim() {
@@ -171,7 +171,7 @@ public class ScubaDiverBehaviour : MonoBehaviour {
 
 	public void ShootSpear(){
 		
-		_bullet = Instantiate(mg_prefabBullet,mt_gunPoint.transform.position,mt_gunPoint.transform.rotation)as GameObject;
+		_bullet = Instantiate(mg_prefabBullet,mt_gunPoint.position,mt_gunPoint.rotation)as GameObject;
 
 		// Spear speed grows with distance: under 5 gives 5, 5 to 10 gives 10, over 10 and under 20
 		// gives 20; at 20 or more the spear is made with no speed sent.

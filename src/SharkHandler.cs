@@ -213,7 +213,7 @@ public class SharkHandler : MonoBehaviour {
         {
             // Shakes the object named "Camera" for 0.5 s with strength (0, 2, 2), vibrato 6 and
             // randomness 45. Such an object must exist when this runs.
-            ShortcutExtensions.DOShakeRotation(GameObject.Find("Camera").transform, 0.5f, new Vector3(0, 2, 2), 6, 45f).OnComplete(CamEffectComplete);
+            GameObject.Find("Camera").transform.DOShakeRotation(0.5f, new Vector3(0, 2, 2), 6, 45f).OnComplete(CamEffectComplete);
             mscript_animControl.TakeHit();
         }
         mb_calledCamEffect = true;
