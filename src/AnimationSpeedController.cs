@@ -17,17 +17,13 @@ public class AnimationSpeedController : MonoBehaviour
         mAnimation = GetComponent<Animation>();
         if (mAnimation == null) { return; }
 
-        string _clipName = string.Empty;
-        float _wingFlapSpeed = 1f;
-
-        _wingFlapSpeed = Random.Range(0.75f, 1.15f);
-
-        _clipName = animClip_swim.name;
+        float _swimSpeed = Random.Range(0.75f, 1.15f);
+        string _clipName = animClip_swim.name;
 
         if (mAnimation)
         {
             mAnimation.CrossFade(_clipName);
-            mAnimation[_clipName].speed = _wingFlapSpeed;
+            mAnimation[_clipName].speed = _swimSpeed;
         }
     }
 

@@ -149,10 +149,7 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 		case eBUTTON_CALL_STATE.ShowFullScreenAds:
 			// The current level is captured before dispatch, because LC_AD, LF_AD, InGame_Ad_INT
 			// and Menu_Ad_INT all pass AdLevelNo on.
-			AdLevelNo = (StaticVariables._iCurrentLevel);
-			float Delay = 10.0f;
-			if(Delay <= 0)
-			Delay = 0;
+			AdLevelNo = StaticVariables._iCurrentLevel;
 			// None and unlisted ad states only log. StartAdLoading reaches LoadAd, which only logs
 			// as well.
 			if(mAdsState == eADS_STATE.None)
@@ -360,11 +357,9 @@ public class ExternalInterfaceHandler : MonoBehaviour {
 
 	public string getStringForBuyButtons(int buttonId)
 	{
-		string ButtonString = "Buy";
 		// Shows whatever string is stored under the product id, with "Buy" by default. buttonId
 		// must be a valid index into productIds.
-		ButtonString = PlayerPrefs.GetString(AdsManager.Instance.productIds[buttonId].id,"Buy");
-		return ButtonString;
+		return PlayerPrefs.GetString(AdsManager.Instance.productIds[buttonId].id,"Buy");
 	}
 
 	#region Ad Calling

@@ -41,7 +41,7 @@ public class ShopPageHandler : MonoBehaviour {
         for (int i = 0; i < _Cost.Length; i++)
         {
             // Label i shows the buy-button string for index i.
-            _Cost[i].text = string.Empty + ExternalInterfaceHandler.Instance.getStringForBuyButtons(i);
+            _Cost[i].text = ExternalInterfaceHandler.Instance.getStringForBuyButtons(i);
         }
         // This has to come after the loop, or the loop would overwrite label 0.
         _Cost[0].text = "Watch Video";
