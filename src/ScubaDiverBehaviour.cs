@@ -34,8 +34,8 @@ public class ScubaDiverBehaviour : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		mg_playerShark = GameObject.FindGameObjectWithTag ("Player");
-		mg_diverAimPoint = GameObject.FindGameObjectWithTag ("DiverAimPoint");
+		mg_playerShark = GameObject.FindGameObjectWithTag ("Player").gameObject;
+		mg_diverAimPoint = GameObject.FindGameObjectWithTag ("DiverAimPoint").gameObject;
 		if (!mb_attackPlayer) {
 			SwimAwaySpeedSet ();
 		} else {
